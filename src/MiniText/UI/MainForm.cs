@@ -126,10 +126,8 @@ namespace Zentevo.MiniText.UI
 
         void LeftSoftkeyMenuItem_Click(object sender, EventArgs e)
         {
-            if (FormInteraction.CanClose(_miniTextEditor))
-            {
-                Close();
-            }
+            // MainForm_Closing asks about unsaved changes.
+            Close();
         }
 
         void SaveMenuItem_Click(object sender, EventArgs e)

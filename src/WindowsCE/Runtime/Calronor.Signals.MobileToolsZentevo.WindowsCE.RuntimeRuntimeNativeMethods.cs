@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace Zentevo.WindowsCE.Runtime
 {
@@ -109,6 +110,9 @@ namespace Zentevo.WindowsCE.Runtime
 
         [DllImport("coredll", EntryPoint = "SetCursor")]
         internal static extern int SetCursor(int cursorHandle);
+
+        [DllImport("coredll", EntryPoint = "SHGetSpecialFolderPath")]
+        internal static extern int ShellGetSpecialFolderPath(IntPtr ownerHandle, StringBuilder path, int folder, int create);
 
         [DllImport("coredll", EntryPoint = "SipShowIM")]
         internal static extern bool SipShowInputMethod(int flags);
