@@ -49,9 +49,13 @@ namespace Zentevo.MiniText.UI
             string startupFile = FormInteraction.GetStartupFileName(args);
             if (startupFile != null)
             {
-                // The form is not created when no usable file was chosen, and the application then
-                // exits.
-                Application.Run(new MainForm(startupFile));
+                // The form is not created when no usable file was chosen, and not run when the file
+                // could not be opened; the application then exits.
+                MainForm mainForm = new MainForm(startupFile);
+                if (mainForm._miniTextEditor != null)
+                {
+                    Application.Run(mainForm);
+                }
             }
         }
 
