@@ -17,7 +17,7 @@ int SetForegroundWindow(void *window)
     return window != NULL;
 }
 
-int LoadCursor(int zeroValue, int cursorId)
+int LoadCursor(int instanceHandle, int cursorId)
 {
     return cursorId;
 }

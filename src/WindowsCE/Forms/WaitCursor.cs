@@ -25,23 +25,21 @@ namespace Zentevo.WindowsCE.Forms
         public static void Show()
         {
             const int IDC_WAIT = 32514;
-            const int zeroValue = 0;
 
             // A zero handle means the cursor could not be loaded, in which case the current cursor
             // is left unchanged.
-            int waitCursorHandle = NativeMethods.LoadCursor(zeroValue, IDC_WAIT);
+            int waitCursorHandle = NativeMethods.LoadCursor(0, IDC_WAIT);
 
             if (waitCursorHandle != 0)
             {
-                int duplicateCursorCode = NativeMethods.SetCursor(waitCursorHandle);
+                NativeMethods.SetCursor(waitCursorHandle);
             }
         }
 
         public static void Hide()
         {
-            const int zeroValue = 0;
             // Passing zero removes the cursor image rather than restoring a previous one.
-            int showWaitCursor = NativeMethods.SetCursor(zeroValue);
+            NativeMethods.SetCursor(0);
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1816:CallGCSuppressFinalizeCorrectly", Justification = "Double Dispose is not a problem in this instance.")]

@@ -106,7 +106,7 @@ namespace Zentevo.WindowsCE.Runtime
         /// The first argument is zero here, so the id selects a predefined system cursor.
         /// </summary>
         [DllImport("coredll", EntryPoint = "LoadCursor")]
-        internal static extern int LoadCursor(int zeroValue, int cursorId);
+        internal static extern int LoadCursor(int instanceHandle, int cursorId);
 
         [DllImport("coredll", EntryPoint = "SetCursor")]
         internal static extern int SetCursor(int cursorHandle);
