@@ -14,7 +14,7 @@ namespace Zentevo.MiniText.Shared
         {
             // Reports the version of the assembly that calls this method, not of this one.
             string fullName = Assembly.GetCallingAssembly().FullName;
-            string[] values = (fullName).Split(',');
+            string[] values = fullName.Split(',');
             return values[1].Replace("Version=", string.Empty).Trim();
         }
     }

@@ -58,7 +58,7 @@ namespace Zentevo.WindowsMobile.Forms {
 			// list reaches the bottom edge.
 			this.FilesListView.Height +=
 				this.Height - this.FilesListView.Height -
-				(this.FilesListView.Top);
+				this.FilesListView.Top;
 		}
 
 		#endregion
